@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Random= UnityEngine.Random;
+public class DayMatch_BM : MonoBehaviour {
+
+}
