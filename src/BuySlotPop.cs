@@ -30,6 +30,12 @@ public class BuySlotPop : MonoBehaviour
 		GameObject.Find("EventSystem").GetComponent<EventSystem>().enabled = false;
 	}
 
+	public void BuySlot()
+	{
+		CustomerGenerator.Instance.SetCustomerSlots(SlotNum);
+		CloseIt();
+	}
+
 	public void CloseIt()
 	{
 		Time.timeScale = 1;

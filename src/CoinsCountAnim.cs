@@ -21,8 +21,8 @@ public class CoinsCountAnim : MonoBehaviour {
 		transform.position=orgPos ;
 
 		// Both tweens run for one second, so the label rises half a unit while fading to
-		// invisible.
-		iTween.MoveBy(this.gameObject,iTween.Hash("y",0.5f,"time",1));
+		// invisible, then goes back to the pool.
+		iTween.MoveBy(this.gameObject,iTween.Hash("y",0.5f,"time",1,"oncomplete","Disable"));
 		iTween.FadeTo(this.gameObject,iTween.Hash("a",0,"time",1));
 	}
 

@@ -38,6 +38,9 @@ public class CustomerGenerator : MonoBehaviour {
 
 	void Awake(){
 		Instance=this;
+		// Each day starts with no customers tracked and empty totals.
+		customerTrack.Clear();
+		LevelComplete.totalPets=LevelComplete.TotalHappies=LevelComplete.coinsGain=0;
 		// Defaults to day 1 and writes it back so the key exists from the first run.
 		currentDay=PlayerPrefs.GetInt("DaysFinished",1);
 		PlayerPrefs.SetInt("DaysFinished",currentDay);

@@ -66,6 +66,7 @@ public class GameHelp : MonoBehaviour {
 				if(hit.collider.name=="OkBtn"){
 					// Restores time paused by ShowPaymentAlert.
 					Time.timeScale=1;
+					PlayerPrefs.SetInt("helpShowed",1);
 					Hide(CoinsAlert);
 				}
 				if(hit.collider.name.Contains("Pet")){

@@ -42,6 +42,9 @@ public class MyTimer : MonoBehaviour {
 
 		// Counts seconds spent before the timer starts so they are not taken off play time.
 		InvokeRepeating("TimeTakeToStart",1,1);
+		// The help scene's GameHelp starts the timer itself.
+		if(!Application.loadedLevelName.Contains("Help"))
+			StartCoroutine(StartTimer());
 	}
 
 	void TimeTakeToStart(){
@@ -76,6 +79,11 @@ public class MyTimer : MonoBehaviour {
 				CustomerGenerator.Instance.CreateANewCustomer();
 				yield return new WaitForSeconds (customerDelay);
 		}
+		// The day ends complete when a pet was delivered, else failed.
+		if(LevelComplete.totalPets>0)
+			UIControls.Instance.ShowLevelComplete();
+		else
+			UIControls.Instance.ShowLevelFail();
 
 	}
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Random= UnityEngine.Random;
-using UnityEngine.Advertisements;
 
 public class UIControls : MonoBehaviour 
 {	
@@ -54,6 +53,7 @@ public class UIControls : MonoBehaviour
         // Both tweens run on the same object: it grows in from zero at 0.5 s, then shrinks back to
         // zero from 2 s, so the day banner shows for about one second.
         iTween.ScaleTo(levelNoTxt2.transform.parent.gameObject, iTween.Hash("scale", Vector3.zero, "time", 0.5f, "delay", 2, "easeType", iTween.EaseType.easeInBack));
+        StartCoroutine(ShowAnimation());
 	}
     void Onupdate()
     {
@@ -82,7 +82,7 @@ public class UIControls : MonoBehaviour
 	}
 	public void GoHome()
 	{
-		Loading.Instace.LoadLevel("level selection",true);
+		Loading.Instace.LoadLevel("menu",true);
 	}
 	public void ShowLevelFail()
 	{
@@ -105,6 +105,7 @@ public class UIControls : MonoBehaviour
 	void UnlockNextLevel()
 	{
 		Debug.Log("Unlocked Levels Already="+ PlayerPrefManager.getIntVal(PlayerPrefManager.levelsUnlocked,0));
+		PlayerPrefs.SetInt(PlayerPrefManager.levelsUnlocked,CustomerGenerator.currentDay+1);
 	}
 	public void PauseGame()
 	{

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A draggable object: runs DragObjectBase.UpdateFun every frame.
+/// </summary>
+public class ToolBase : DragObjectBase {
+
+	void Update(){
+		UpdateFun();
+	}
+}
