@@ -119,6 +119,7 @@ namespace UnityEngine
 				}
 			}
 			Engine.building = wasBuilding;
+			copy.name += "(Clone)";
 			if (copy.activeSelf && !wasBuilding)
 				Engine.Activate(copy);
 			return copy;
