@@ -19,14 +19,17 @@ public static class Program
 	{
 		Register();
 		Engine.Load("menu");
-		string line;
-		while ((line = Console.ReadLine()) != null) {
-			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string line, scene = "";
+		do {
+			if (scene != Application.loadedLevelName)
+				Console.WriteLine("[scene] " + (scene = Application.loadedLevelName));
+			line = Console.ReadLine();
+			string[] words = (line ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length > 0) {
 				Console.WriteLine("> " + line.Trim());
 				Command(words);
 			}
-		}
+		} while (line != null);
 	}
 
 	static void Command(string[] words)
