@@ -294,7 +294,6 @@ namespace UnityEngine
 		internal static bool held, down, up;
 		internal static List<KeyCode> keys = new List<KeyCode>();
 		public static bool GetMouseButton(int button) { return held; }
-		public static bool GetMouseButtonDown(int button) { return down; }
 		public static bool GetMouseButtonUp(int button) { return up; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 	}
@@ -355,7 +354,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material rendererMaterial;
-		public bool enabled = true;
 		public Material material { get { return rendererMaterial ?? (rendererMaterial = new Material()); } set { rendererMaterial = value; } }
 	}
 
@@ -476,8 +474,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName = "";
-		public static void LoadLevel(string name) { LoadLevelAsync(name); }
-
 		public static void LoadLevelAsync(string name)
 		{
 			if (Engine.scenes.ContainsKey(name))

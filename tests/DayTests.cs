@@ -204,6 +204,9 @@ public class DayTests
 		Assert.False(Play.Find("LevelComplete").activeSelf);
 		Engine.Click(Play.Find("failRetry"));
 		Assert.Equal(1, CustomerGenerator.currentDay);
+		Engine.Run(56);
+		Engine.Click(Play.Find("failHome"));
+		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -221,10 +224,6 @@ public class DayTests
 		Engine.Click(Play.Find("Retry"));
 		Assert.Equal(2, CustomerGenerator.currentDay);
 		Assert.Equal(0, LevelComplete.totalPets);
-		Engine.Run(2);
-		Engine.Click(Play.Find("pauseBtn"));
-		Engine.Click(Play.Find("homeBtn"));
-		Assert.Equal("menu", Application.loadedLevelName);
 	}
 
 	[Fact]
