@@ -16,6 +16,7 @@ public class BackNavController : MonoBehaviour {
 		Instance=this;
 		pageNavigationStr="";
 		pages.Clear();
+		backfunctionEvent=null;
 	}
 
 	public void Checklist(GameObject page){

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 public class CustomerGenerator : MonoBehaviour {
 
@@ -73,29 +74,37 @@ public class CustomerGenerator : MonoBehaviour {
 		}
 
 		Debug.Log ("** totalAvailableSlots "+totalSlots);
-		// Unlocked slots are taken from the front of AllSlots by count, so the order of unlocking
-		// is assumed to match slot order.
+		// The unlocked slots come first, in slot order, then the locked ones.
+		int[] order=Enumerable.Range(0,AllSlots.Length).OrderByDescending(i=>lockVals[i]).ToArray();
+		Transform[] oldSlots=customerSlots;
 		customerSlots=new Transform[totalSlots];
 		for (int i = 0; i < customerSlots.Length; i++) {
-			customerSlots [i] =AllSlots[ i ].transform;			
+			customerSlots [i] =AllSlots[ order[i] ].transform;			
 			if(customerSlots[i].FindChild("BuySlot")){
 				customerSlots[i].FindChild("BuySlot").gameObject.SetActive(false);
 				//change img alpha to 1 when unlocked
-				Color clr =AllSlots[i].GetChild(0).GetComponent<SpriteRenderer>().color;
+				Color clr =AllSlots[order[i]].GetChild(0).GetComponent<SpriteRenderer>().color;
 				clr.a=1;
-				AllSlots[i].GetChild(0).GetComponent<SpriteRenderer>().color=clr;
+				AllSlots[order[i]].GetChild(0).GetComponent<SpriteRenderer>().color=clr;
 			}
 		}
 		for (int i = customerSlots.Length; i < AllSlots.Length; i++) {//set remaining slots to 0.5 alpha
-			Color clr =AllSlots[i].GetChild(0).GetComponent<SpriteRenderer>().color;
+			Color clr =AllSlots[order[i]].GetChild(0).GetComponent<SpriteRenderer>().color;
 			clr.a=0.5f;
-			AllSlots[i].GetChild(0).GetComponent<SpriteRenderer>().color=clr;
+			AllSlots[order[i]].GetChild(0).GetComponent<SpriteRenderer>().color=clr;
 		}
 
 
-		// Both lines are recreated empty, dropping any customers the old arrays held.
+		// Customers waiting in the order line keep their slots; the delivery line stays as it is.
+		GameObject[] oldLine=customerLine;
 		customerLine=new GameObject[customerSlots.Length];
-		DeliveryQue=new GameObject[deleverySlots.Count];
+		for (int i = 0; oldLine!=null && i < oldLine.Length; i++) {
+			if(oldLine[i]==null) continue;
+			int index=System.Array.IndexOf(customerSlots,oldSlots[i]);
+			customerLine[index]=oldLine[i];
+			oldLine[i].GetComponent<Customer>().myOrderIndex=index;
+		}
+		System.Array.Resize(ref DeliveryQue,deleverySlots.Count);
 
 	}
 	

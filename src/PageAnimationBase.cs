@@ -189,6 +189,7 @@ public class PageAnimationBase : MonoBehaviour
 	public void UpdatePageStatus ()
 	{
 		Debug.Log ("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
+		BackNavController.backfunctionEvent -= checkBack;
 		BackNavController.backfunctionEvent += checkBack;
 		if (!BackNavController.pageNavigationStr.Contains ("" + this.name)) {
 			BackNavController.pageNavigationStr += "_" + this.name;
@@ -270,6 +271,7 @@ public class PageAnimationBase : MonoBehaviour
 	}
 	public void Open (bool needStoreBtn = true, bool needSetttingBtn = false)
 	{
+		CancelInvoke ("DisableIt");
 		StartCoroutine (playSlideInOutSounds (0.2f, 0));
 		ResetPosesAndScales ();
 		
@@ -325,7 +327,7 @@ public class PageAnimationBase : MonoBehaviour
 		if (hashTab2.ContainsKey ("time")) {
 			totTime += float.Parse (hashTab2 ["time"].ToString ());
 		}
-		// The page deactivates after hashTab2 delay + time = 0.3 s.
+		// The page deactivates after hashTab2 delay + time = 0.3 s, unless it opens again first.
 		Invoke ("DisableIt", totTime);
 		if (Poup2) {
 			iTween.MoveTo (Poup2.gameObject, hashTabnew2);

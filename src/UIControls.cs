@@ -96,9 +96,11 @@ public class UIControls : MonoBehaviour
 	}
 	IEnumerator FinishedAnimation()
 	{
-		// The complete popup appears three seconds after the call, so a failure in that window can
-		// still show.
+		// The complete popup appears three seconds after the call, unless the fail popup shows by
+		// then.
 		yield return new WaitForSeconds(3f);
+		if(levelFialPop.activeSelf)
+			yield break;
 		levelComplete.SetActive(true);
 		UnlockNextLevel();
 	}

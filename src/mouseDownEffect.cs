@@ -17,15 +17,18 @@ public class mouseDownEffect : MonoBehaviour
 
 	}
 
+	// The rest scale is taken once, so a press or release cut short by a disable does not become it.
+	void Awake()
+	{
+		orgScale = transform.localScale;
+	}
+
 	void OnEnable()
 	{
 		clr.r = 255f;
 		clr.g = 255f;
 		clr.b = 255f;
 		gameObject.GetComponentInChildren<SpriteRenderer>().color = Color.white;
-		// The rest scale is taken on each enable, so a scale change made while disabled becomes
-		// the new rest scale.
-		orgScale = transform.localScale;
 	}
 
 	void ClickHandler()

@@ -178,6 +178,23 @@ public class DayTests
 		Engine.Load("MainGame");
 		Assert.Equal(3, generator.customerSlots.Length);
 		Assert.Equal(0.5f, Play.Find("Slot3").transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
+
+		// The last slot bought before the third; waiting customers keep their slots.
+		Play.Load("MainGame");
+		Engine.Click(Play.Find("Slot3").transform.GetChild(1).gameObject);
+		Engine.Click(Play.Find("buySlotBtn"));
+		Assert.Same(Play.Find("Slot3").transform, generator.customerSlots[2]);
+		Assert.True(Play.Find("Slot2").transform.GetChild(1).gameObject.activeSelf);
+		Engine.Run(24);
+		GameObject inSlot3 = generator.customerLine[2];
+		generator.DeliveryQue[0] = generator.customerLine[0];
+		Engine.Click(Play.Find("Slot2").transform.GetChild(1).gameObject);
+		Engine.Click(Play.Find("buySlotBtn"));
+		Assert.Equal("1,1,1,1", PlayerPrefs.GetString("SlotLockStatus"));
+		Assert.Null(generator.customerLine[2]);
+		Assert.Same(inSlot3, generator.customerLine[3]);
+		Assert.Equal(3, inSlot3.GetComponent<Customer>().myOrderIndex);
+		Assert.Same(generator.customerLine[0], generator.DeliveryQue[0]);
 	}
 
 	[Fact]
@@ -202,6 +219,10 @@ public class DayTests
 		Engine.Run(56);
 		Assert.True(Play.Find("LevelFail").activeSelf);
 		Assert.False(Play.Find("LevelComplete").activeSelf);
+		UIControls.Instance.ShowLevelComplete();
+		Engine.Run(3.1f);
+		Assert.False(Play.Find("LevelComplete").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("DaysFinished"));
 		Engine.Click(Play.Find("failRetry"));
 		Assert.Equal(1, CustomerGenerator.currentDay);
 		Engine.Run(56);

@@ -75,6 +75,17 @@ public class MenuTests
 		Engine.Click(Play.Find("settingsClose"));
 		Engine.Run(0.5f);
 		Assert.False(SettingsPage.obj.gameObject.activeSelf);
+
+		// Closed twice, then opened again before the second close ends: the page stays open.
+		Engine.Click(Play.Find("settingsBtn"));
+		Engine.Run(1);
+		Engine.Click(Play.Find("settingsClose"));
+		Engine.Run(0.1f);
+		Engine.Click(Play.Find("settingsClose"));
+		Engine.Run(0.25f);
+		Engine.Click(Play.Find("settingsBtn"));
+		Engine.Run(0.5f);
+		Assert.True(SettingsPage.obj.gameObject.activeSelf);
 	}
 
 	[Fact]
