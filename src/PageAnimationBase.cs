@@ -265,7 +265,7 @@ public class PageAnimationBase : MonoBehaviour
 	{
 		yield return new WaitForSeconds (waitTime);
 		if (RPlayer.obj) {
-			RPlayer.obj.PlaySource6Clip (index, (ulong)1000);
+			RPlayer.obj.PlaySource6Clip (index, 1000);
 		}
 		
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Showblackbg : MonoBehaviour
 {
-	public static int Depthvalue = (int)48 * -1;
+	public static int Depthvalue = -48;
 	public static Showblackbg obj;
 	public static GameObject thisobj;
 	public static UnityEngine.UI.Image thisRend;
