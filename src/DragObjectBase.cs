@@ -140,13 +140,7 @@ public class DragObjectBase : MonoBehaviour {
 	}
 	
 	public bool isLocked(){
-		bool locked;
-		if(isLock==1){
-			locked=false;
-		}else{
-			locked=true;
-		}
-		return locked;
+		return isLock!=1;
 	}
 	
 	public bool isHolded(){

@@ -73,7 +73,6 @@ public class MyTimer : MonoBehaviour {
 		yield return new WaitForSeconds (startDelay);
 		Debug.Log("---gameStarted..");
 		gameStarted=true;
-		int count=0;
 		// A new customer arrives every customerDelay seconds until time runs out.
 		while(timeRemains>0){
 				CustomerGenerator.Instance.CreateANewCustomer();

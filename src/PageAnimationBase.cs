@@ -166,7 +166,6 @@ public class PageAnimationBase : MonoBehaviour
 
 	public void Getalljellyreferences ()
 	{
-		Jellyanim = new JellyScaleLoop[transform.GetComponentsInChildren <JellyScaleLoop> ().Length];
 		Jellyanim = transform.GetComponentsInChildren <JellyScaleLoop> ();
 	}
 

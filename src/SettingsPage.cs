@@ -39,8 +39,8 @@ public class SettingsPage : PageAnimationBase
 	/// </summary>
 	void UpdateBtnStatuses ()
 	{
-		isMusicOn = SoundManager.ismutemusic == true ? false : true;
-		isSoundOn = SoundManager.ismutesound == true ? false : true;
+		isMusicOn = !SoundManager.ismutemusic;
+		isSoundOn = !SoundManager.ismutesound;
 		
 		if (SoundManager.ismutemusic) {
 			musicBtnImage.overrideSprite = offMTexure;
@@ -56,7 +56,7 @@ public class SettingsPage : PageAnimationBase
 	public void OnOffMusic ()
 	{
 		isMusicOn = !isMusicOn;
-		if (isMusicOn == true) {
+		if (isMusicOn) {
 			musicBtnImage.overrideSprite = onMTexture;
 			SoundManager.obj.EnableMusic ();
 		} else {
@@ -69,7 +69,7 @@ public class SettingsPage : PageAnimationBase
 	public void OnOffSound ()
 	{
 		isSoundOn = !isSoundOn;
-		if (isSoundOn == true) {
+		if (isSoundOn) {
 			soundBtnImage.overrideSprite = onSTexture;
 			SoundManager.obj.EnableSounds ();
 		} else {
