@@ -14,7 +14,7 @@ public class Customer : MonoBehaviour {
 	/// Payout indexed by the pet's Emotion: 0 pays 30, 1 pays 20, 2 pays 10, 3 pays 5; Emotion must
 	/// stay within 0..3.
 	/// </summary>
-	int[] Vals= {30,20,10,5};
+	int[] emotionPayouts= {30,20,10,5};
 
 	public static float stayDelay = 2.5f;
 
@@ -103,19 +103,19 @@ public class Customer : MonoBehaviour {
 
 		// Emotion is read before DestroyMe below, and the pet reference stays valid for destroyMe
 		// later.
-		StoreManager.AddCoins(Vals[myPet.GetComponent<PetController>().Emotion],true);
+		StoreManager.AddCoins(emotionPayouts[myPet.GetComponent<PetController>().Emotion],true);
 		LevelComplete.totalPets++;
 		if(myPet.GetComponent<PetController>().Emotion==0)
 			LevelComplete.TotalHappies++;
-		LevelComplete.coinsGain+= Vals[myPet.GetComponent<PetController>().Emotion];
+		LevelComplete.coinsGain+= emotionPayouts[myPet.GetComponent<PetController>().Emotion];
 
 
 		myPet.GetComponent<PetController>().DestroyMe();
 		GameObject addCoin=EffectsController.instance.ShowEffect("Coins",transform.position);
 		GameObject amntPrefab=EffectsController.instance.ShowEffect("CoinsAmnt",transform.position);
 
-		addCoin.GetComponent<AddCoinsAnimation>().SetAmount(Vals[myPet.GetComponent<PetController>().Emotion]);
-		amntPrefab.GetComponent<CoinsCountAnim>().SetAmount(Vals[myPet.GetComponent<PetController>().Emotion]);
+		addCoin.GetComponent<AddCoinsAnimation>().SetAmount(emotionPayouts[myPet.GetComponent<PetController>().Emotion]);
+		amntPrefab.GetComponent<CoinsCountAnim>().SetAmount(emotionPayouts[myPet.GetComponent<PetController>().Emotion]);
 
 		SoundManager.obj.PlaySource1Clip(1);
 		// Frees this id so GetCustomerId can hand it out again.
